@@ -7,7 +7,7 @@ public class ChestOpen : MonoBehaviour
 
     List<GameObject> activeTiles;
 
-    int lastPrefabIndex;
+    int lastPrefabIndex = -1;
 
     public GameObject spawnPosition;
 

@@ -22,6 +22,10 @@ public class ball : MonoBehaviour
     public GameObject F;
     public GameObject I;
 
+    Coroutine iClose;
+    Coroutine wClose;
+    Coroutine fClose;
+
 
 
     void Awake()
@@ -85,7 +89,8 @@ public class ball : MonoBehaviour
             I.gameObject.SetActive(true);
 
             // 2 sn sonra iron inaktif olsun
-            StartCoroutine(IClose());
+            if (iClose != null) StopCoroutine(iClose);
+            iClose = StartCoroutine(IClose());
         }
         if (other.gameObject.CompareTag("wood"))
         {
@@ -96,7 +101,8 @@ public class ball : MonoBehaviour
             W.gameObject.SetActive(true);
 
             // 2 sn sonra wood inaktif olsun
-            StartCoroutine(WClose());
+            if (wClose != null) StopCoroutine(wClose);
+            wClose = StartCoroutine(WClose());
         }
         if (other.gameObject.CompareTag("food"))
         {
@@ -108,12 +114,13 @@ public class ball : MonoBehaviour
             F.gameObject.SetActive(true);
 
             // 2 sn sonra food inaktif olsun
-            StartCoroutine(FClose());
+            if (fClose != null) StopCoroutine(fClose);
+            fClose = StartCoroutine(FClose());
         }
     }
     /// <summary>
-    /// Each pickup starts its own timer, so a second pickup within 2 seconds is hidden when the
-    /// first timer ends.
+    /// Each pickup stops the earlier timer of its resource, so the icon hides 2 seconds after the
+    /// latest pickup.
     /// </summary>
     IEnumerator IClose()
     {

@@ -70,7 +70,18 @@ namespace UnityEngine
     public class MonoBehaviour : Component
     {
         internal bool started;
-        public void StartCoroutine(IEnumerator routine) => SceneLoop.Run(this, routine);
+        public Coroutine StartCoroutine(IEnumerator routine)
+        {
+            SceneLoop.Run(this, routine);
+            return new Coroutine { routine = routine };
+        }
+
+        public void StopCoroutine(Coroutine coroutine) => SceneLoop.Stop(coroutine.routine);
+    }
+
+    public class Coroutine
+    {
+        internal IEnumerator routine;
     }
 
     public class Transform : Component
@@ -205,6 +216,8 @@ namespace UnityEngine
             if (routine.MoveNext())
                 coroutines.Add((owner, routine, Time.time + (routine.Current is WaitForSeconds wait ? wait.seconds : 0)));
         }
+
+        internal static void Stop(IEnumerator routine) => coroutines.RemoveAll(c => c.routine == routine);
 
         static bool Alive(MonoBehaviour b) => b.gameObject.activeSelf && !b.gameObject.destroyed;
         static List<MonoBehaviour> Live() => objects.SelectMany(o => o.behaviours).Where(Alive).ToList();
