@@ -23,7 +23,7 @@ public class ChestOpen : MonoBehaviour
     public void SpawnTile(int prefabIndex = -1)
     {
         // The prefabIndex argument is ignored, so the chest is always picked at random.
-        GameObject go = Instantiate(Collections[RandomPrefabIndex()]) as GameObject;
+        GameObject go = Instantiate(Collections[RandomPrefabIndex()]);
         go.transform.SetParent(transform);
         // The fixed world position is set after parenting, so it overrides any offset from the
         // parent transform.
