@@ -14,13 +14,13 @@ public class BinaOdeme : MonoBehaviour {
         basla();
     }
 
-    IEnumerator Example () {
+    IEnumerator OdulVer () {
         yield return new WaitForSeconds(2);
         PlayerPrefs.SetInt(odul, PlayerPrefs.GetInt(odul) + miktar);
         basla();
     }
 
     void basla () {
-        StartCoroutine(Example());
+        StartCoroutine(OdulVer());
     }
 }
